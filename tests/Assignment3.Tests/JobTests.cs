@@ -1,6 +1,7 @@
 // one test a job; one class, as the engine's state is shared
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -215,4 +216,18 @@ public class JobTests
 		Assert.Equal("Next", SceneManager.GetActiveScene().name);
 	}
 
+	[Fact]
+	public void MinimapMarksThePlayerAndThePoliceFromItsCamera () {
+		GameObject player = Player(3, 4);
+		Camera camera = Thing("Minimap", 1, 1, 0.1f).AddComponent<Camera>();
+		camera.player = player;
+		Minimap minimap = camera.gameObject.AddComponent<Minimap>();
+		minimap.player = player.transform;
+		minimap.Icon = new Sprite { texture = new Texture2D(4, 4) };
+		minimap.MinimapCam = camera;
+		minimap.Size = new Vector2(100, 80);
+		minimap.Enemies = new List<GameObject> { Thing("Police", -5, 2, 0.25f) };
+		Steps(1);
+		Assert.Equal(new[] { (52f, 37f), (44f, 39f) }, GUI.drawn.Select(d => (d.position.x, d.position.y)));
+	}
 }

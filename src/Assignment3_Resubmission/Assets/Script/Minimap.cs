@@ -17,8 +17,21 @@ public class Minimap : MonoBehaviour {
 	void OnGUI ()
 
 	{
+		// drawing the icon for the player and each enemy on the map
+		drawIcon(player.position);
 
+		foreach (GameObject enemy in Enemies)
+		{
+			drawIcon(enemy.transform.position);
+		}
+	}
 
+	// the map sits in the top left corner with the minimap camera at its centre, and the screen's y goes down
+	void drawIcon (Vector3 position)
+	{
+		Vector3 offset = position - MinimapCam.transform.position;
+
+		GUI.DrawTexture(new Rect(Size.x / 2 + offset.x, Size.y / 2 - offset.y, Icon.texture.width, Icon.texture.height), Icon.texture);
 	}
 	// Use this for initialization
 	void Start () {
