@@ -10,7 +10,7 @@ namespace UnityEngine
 	public static class Engine
 	{
 		public static void Step () {
-			foreach (MonoBehaviour behaviour in Physics2D.All<MonoBehaviour>().Where(b => !b.started))
+			foreach (MonoBehaviour behaviour in SceneManager.All<MonoBehaviour>().Where(b => !b.started))
 			{
 				behaviour.started = true;
 				behaviour.Call("Start");
@@ -30,7 +30,7 @@ namespace UnityEngine
 			SceneManager.LoadPending();
 		}
 
-		static void Call (string methodName) { Physics2D.All<MonoBehaviour>().ForEach(b => b.Call(methodName)); }
+		static void Call (string methodName) { SceneManager.All<MonoBehaviour>().ForEach(b => b.Call(methodName)); }
 	}
 
 	public static class Time
@@ -83,6 +83,8 @@ namespace UnityEngine.SceneManagement
 		static (string name, Action fill)[] build = { };
 		static Scene active;
 		static int pending = -1;
+
+		internal static List<T> All<T> () => objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
 
 		// the host gives the build's scenes in order, each with what fills it, and the first loads at once
 		public static void SetBuild (params (string name, Action fill)[] scenes) {

@@ -52,7 +52,7 @@ namespace UnityEngine
 		public static RaycastHit2D Raycast (Vector2 origin, Vector2 direction, float distance, int layerMask) {
 			RaycastHit2D hit = new RaycastHit2D();
 			direction = direction * (1 / direction.magnitude);
-			foreach (Collider2D collider in All<Collider2D>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
+			foreach (Collider2D collider in SceneManager.All<Collider2D>().Where(c => (layerMask & 1 << c.gameObject.layer) != 0))
 			{
 				Vector2 from = origin - collider.centre;
 				float along = Vector2.Dot(from, direction), inside = Vector2.Dot(from, from) - collider.radius * collider.radius;
@@ -66,16 +66,14 @@ namespace UnityEngine
 			return hit;
 		}
 
-		internal static List<T> All<T> () => SceneManager.objects.Where(o => o.activeSelf).SelectMany(o => o.components.OfType<T>()).ToList();
-
 		// moves the bodies, then tells the colliders that part, meet and stay
 		internal static void Step () {
-			foreach (Rigidbody2D body in All<Rigidbody2D>())
+			foreach (Rigidbody2D body in SceneManager.All<Rigidbody2D>())
 			{
 				body.velocity = body.velocity * (1 / (1 + body.drag * Time.deltaTime));
 				body.transform.position += (Vector3)(body.velocity * Time.deltaTime);
 			}
-			List<Collider2D> colliders = All<Collider2D>();
+			List<Collider2D> colliders = SceneManager.All<Collider2D>();
 			HashSet<(Collider2D, Collider2D)> now = new();
 			for (int i = 0; i < colliders.Count; i++)
 			{
