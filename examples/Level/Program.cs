@@ -50,7 +50,7 @@ class Level
 		manager.gameOverPanel = new GameObject("GameOverPanel");
 		manager.winPanel = new GameObject("WinPanel");
 		manager.audio = gameManager.AddComponent<AudioSource>();
-		// nextSceneIndex stays 0: the build holds this one level, so the next is this one again
+		// nextSceneIndex stays 0: the build holds this one level
 
 		player = Thing("Player", 0, 0, 0.4f, false);
 		player.layer = 8;
@@ -64,6 +64,7 @@ class Level
 
 		new GameObject("MainCamera").AddComponent<CameraFollow>().player = player;
 		Camera minimapCamera = new GameObject("MinimapCamera").AddComponent<Camera>();
+		minimapCamera.gameObject.AddComponent<UnityEngine.Camera>().orthographicSize = 10;
 		minimapCamera.player = player;
 		Minimap minimap = minimapCamera.gameObject.AddComponent<Minimap>();
 		minimap.player = player.transform;

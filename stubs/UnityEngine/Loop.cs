@@ -62,9 +62,9 @@ namespace UnityEngine
 	// no renderer: what was drawn in the last frame, for the host to read
 	public static class GUI
 	{
-		public static readonly List<(Rect position, Texture image)> drawn = new();
+		public static readonly List<(Rect position, Texture2D image)> drawn = new();
 
-		public static void DrawTexture (Rect position, Texture image) { drawn.Add((position, image)); }
+		public static void DrawTexture (Rect position, Texture2D image) { drawn.Add((position, image)); }
 	}
 }
 
@@ -95,21 +95,10 @@ namespace UnityEngine.SceneManagement
 
 		public static Scene GetActiveScene () => active;
 
-		public static void LoadScene (string sceneName) { Load(Array.FindIndex(build, s => s.name == sceneName), "'" + sceneName + "'"); }
-
-		public static void LoadScene (int sceneBuildIndex) { Load(sceneBuildIndex, "with build index: " + sceneBuildIndex); }
-
 		// as in unity, the scene changes at the end of the frame
-		static void Load (int index, string scene) {
-			if (index < 0 || index >= build.Length)
-			{
-				Debug.Log("Scene " + scene + " couldn't be loaded: it is not in the build");
-			}
-			else
-			{
-				pending = index;
-			}
-		}
+		public static void LoadScene (string sceneName) { pending = Array.FindIndex(build, s => s.name == sceneName); }
+
+		public static void LoadScene (int sceneBuildIndex) { pending = sceneBuildIndex; }
 
 		// every object and pending invoke of the old scene ends, and the new one is filled
 		internal static void LoadPending () {

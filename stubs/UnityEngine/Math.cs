@@ -85,9 +85,7 @@ namespace UnityEngine
 
 	public struct Color
 	{
-		public float r, g, b, a;
-
-		public static Color blue => new Color { b = 1, a = 1 };
+		public static Color blue => new Color();
 	}
 
 	public struct Rect

@@ -40,20 +40,15 @@ namespace UnityEngine
 
 		public static GameObject FindGameObjectWithTag (string tag) => SceneManager.objects.FirstOrDefault(o => o.activeSelf && o.tag == tag);
 
-		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
+		public void SendMessage (string methodName, SendMessageOptions options) { SendMessage(methodName); }
 
-		public void SendMessage (string methodName, object value = null, SendMessageOptions options = 0) { Send(new[] { this }, methodName, value, options); }
+		public void SendMessage (string methodName, object value = null, SendMessageOptions options = 0) { Send(new[] { this }, methodName, value); }
 
 		// the object and all below it in the hierarchy
-		public void BroadcastMessage (string methodName) { Send(SceneManager.objects.Where(o => o.transform.IsChildOf(transform)), methodName, null, 0); }
+		public void BroadcastMessage (string methodName) { Send(SceneManager.objects.Where(o => o.transform.IsChildOf(transform)), methodName, null); }
 
-		// to every behaviour of those objects; none with RequireReceiver is an error, never a throw
-		static void Send (IEnumerable<GameObject> to, string methodName, object value, SendMessageOptions options) {
-			if (to.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList().Count(b => b.Call(methodName, value)) == 0 && options == 0)
-			{
-				Debug.Log("SendMessage " + methodName + " has no receiver!");
-			}
-		}
+		// to every behaviour of those objects
+		static void Send (IEnumerable<GameObject> to, string methodName, object value) { to.SelectMany(o => o.components.OfType<MonoBehaviour>()).ToList().ForEach(b => b.Call(methodName, value)); }
 	}
 
 	public class Component
@@ -64,10 +59,7 @@ namespace UnityEngine
 
 		public T GetComponent<T> () => gameObject.GetComponent<T>();
 
-		public T GetComponentInParent<T> () {
-			T found = GetComponent<T>();
-			return found != null || transform.parent == null ? found : transform.parent.GetComponentInParent<T>();
-		}
+		public T GetComponentInParent<T> () => GetComponent<T>() != null || transform.parent == null ? GetComponent<T>() : transform.parent.GetComponentInParent<T>();
 	}
 
 	// world positions only; the parent is for the hierarchy
@@ -79,9 +71,8 @@ namespace UnityEngine
 
 		public Vector3 up => rotation * Vector3.up;
 
-		public void Rotate (float xAngle, float yAngle, float zAngle) {
-			rotation = rotation * Quaternion.AngleAxis(yAngle, Vector3.up) * Quaternion.AngleAxis(xAngle, Vector3.right) * Quaternion.AngleAxis(zAngle, Vector3.forward);
-		}
+		// in 2d only the turn about z
+		public void Rotate (float xAngle, float yAngle, float zAngle) { rotation = rotation * Quaternion.AngleAxis(zAngle, Vector3.forward); }
 
 		public bool IsChildOf (Transform parent) => this == parent || this.parent != null && this.parent.IsChildOf(parent);
 	}
@@ -94,15 +85,16 @@ namespace UnityEngine
 
 		public void Invoke (string methodName, float time) { SceneManager.invokes.Add((this, methodName, Time.time + time)); }
 
+		public bool IsInvoking (string methodName) => SceneManager.invokes.Exists(i => i.behaviour == this && i.methodName == methodName);
+
 		// calls the method of that name, private ones too; an inactive object gets no calls
-		internal bool Call (string methodName, object value = null) {
+		internal void Call (string methodName, object value = null) {
 			MethodInfo method = GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			if (method == null || !gameObject.activeSelf)
 			{
-				return false;
+				return;
 			}
 			method.Invoke(this, method.GetParameters().Length == 0 ? null : new[] { value });
-			return true;
 		}
 	}
 
@@ -126,13 +118,16 @@ namespace UnityEngine
 		}
 	}
 
-	public class Texture
+	// only the half height of its view in world units
+	public class Camera : Component
 	{
-		public int width, height;
+		public float orthographicSize = 5;
 	}
 
-	public class Texture2D : Texture
+	public class Texture2D
 	{
+		public int width, height;
+
 		public Texture2D (int width, int height) { (this.width, this.height) = (width, height); }
 	}
 

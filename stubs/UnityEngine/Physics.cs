@@ -8,11 +8,10 @@ namespace UnityEngine
 {
 	public class Rigidbody2D : Component
 	{
-		public float mass = 1;
 		public float drag;
 		public Vector2 velocity;
 
-		public void AddForce (Vector2 force) { velocity += force * (Time.deltaTime / mass); }
+		public void AddForce (Vector2 force) { velocity += force * Time.deltaTime; }
 	}
 
 	// a circle, its offset turned with the object

@@ -136,6 +136,12 @@ public class JobTests
 		Assert.True(left.GetComponent<Rigidbody2D>().velocity.x > 0);
 		Assert.True(right.GetComponent<Rigidbody2D>().velocity.x < 0);
 		Assert.Equal(-90, Facing(left.transform));
+
+		// held in view, the alarm sounds again after five seconds, not each step
+		Steps(260);
+		sweep.alarm.isPlaying = false;
+		Steps(10);
+		Assert.False(sweep.alarm.isPlaying);
 	}
 
 	[Fact]
@@ -158,12 +164,12 @@ public class JobTests
 
 	[Fact]
 	public void PatrolNodesTurnPoliceOnly () {
-		GameObject player = Player(10, 10);
+		GameObject player = Player(200, 0);
 		EnemyScript enemy = Police(player, 0, 0);
 		enemy.diameter = 0.5f;
 		Thing("Node", 0, 1, 0.25f, true).AddComponent<PatrolNode>().Directions = new List<Vector3> { Vector3.right };
-		// the player on a node changes nothing
-		Thing("Node", 10, 10, 0.25f, true).AddComponent<PatrolNode>().Directions = new List<Vector3> { Vector3.up };
+		// the player on a node, beyond the police's ray, changes nothing
+		Thing("Node", 200, 0, 0.25f, true).AddComponent<PatrolNode>().Directions = new List<Vector3> { Vector3.up };
 
 		// it takes the node's direction once it is diameter past where it entered
 		Steps(45);
@@ -225,9 +231,10 @@ public class JobTests
 		minimap.player = player.transform;
 		minimap.Icon = new Sprite { texture = new Texture2D(4, 4) };
 		minimap.MinimapCam = camera;
+		camera.gameObject.AddComponent<UnityEngine.Camera>().orthographicSize = 8;
 		minimap.Size = new Vector2(100, 80);
 		minimap.Enemies = new List<GameObject> { Thing("Police", -5, 2, 0.25f) };
 		Steps(1);
-		Assert.Equal(new[] { (52f, 37f), (44f, 39f) }, GUI.drawn.Select(d => (d.position.x, d.position.y)));
+		Assert.Equal(new[] { (60f, 25f), (20f, 35f) }, GUI.drawn.Select(d => (d.position.x, d.position.y)));
 	}
 }

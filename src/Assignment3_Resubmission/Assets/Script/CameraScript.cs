@@ -84,7 +84,7 @@ public class CameraScript : MonoBehaviour {
 				playAlarm(); 
 			}
 
-			else {
+			else if (!IsInvoking("resetAlarm")) {
 				Invoke("resetAlarm", 5); 
 			}
 			

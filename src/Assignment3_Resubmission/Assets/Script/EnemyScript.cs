@@ -98,7 +98,7 @@ public class EnemyScript : MonoBehaviour {
 		Vector2 direction = (Vector2)(player.transform.position - transform.position);
 
 		// using a layermask that draws a ray within a certain distance to see if the player is sight.
-		string hitColliderName = Physics2D.Raycast(transform.position, direction, 100, layerMask).transform.gameObject.tag;
+		string hitColliderName = Physics2D.Raycast(transform.position, direction, 100, layerMask).transform?.gameObject.tag;
 
 		// drawing the ray for debugging
 		Debug.DrawRay(transform.position, direction, Color.blue);

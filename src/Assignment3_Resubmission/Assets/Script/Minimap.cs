@@ -26,10 +26,10 @@ public class Minimap : MonoBehaviour {
 		}
 	}
 
-	// the map sits in the top left corner with the minimap camera at its centre, and the screen's y goes down
+	// the map sits in the top left corner with the minimap camera's view filling it, and the screen's y goes down
 	void drawIcon (Vector3 position)
 	{
-		Vector3 offset = position - MinimapCam.transform.position;
+		Vector3 offset = (position - MinimapCam.transform.position) * (Size.y / 2 / MinimapCam.GetComponent<UnityEngine.Camera>().orthographicSize);
 
 		GUI.DrawTexture(new Rect(Size.x / 2 + offset.x, Size.y / 2 - offset.y, Icon.texture.width, Icon.texture.height), Icon.texture);
 	}
