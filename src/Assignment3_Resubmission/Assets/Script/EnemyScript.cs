@@ -95,7 +95,7 @@ public class EnemyScript : MonoBehaviour {
 	void OnTriggerStay2D(Collider2D other)
 	{
 		// assigning a variable to the direction between the enemy and player
-		Vector2 direction = (Vector2)(player.transform.position - transform.position);
+		Vector2 direction = player.transform.position - transform.position;
 
 		// using a layermask that draws a ray within a certain distance to see if the player is sight.
 		string hitColliderName = Physics2D.Raycast(transform.position, direction, 100, layerMask).transform?.gameObject.tag;
@@ -153,7 +153,7 @@ public class EnemyScript : MonoBehaviour {
 		if (inRange || inSight)
 		{
 			// the direction between the player and its position and moving towards the player
-			Vector2 direction = (Vector2)(player.transform.position - transform.position);
+			Vector2 direction = player.transform.position - transform.position;
 
 			// this line of code helps with the enemy turning towards the player with an increment
 			float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
@@ -207,7 +207,7 @@ public class EnemyScript : MonoBehaviour {
 	void GoToPlayer()
 	{
 		// this exact bit of code turns the enemy to the player and pushes it towards them
-		Vector2 direction = (Vector2)(player.transform.position - transform.position);
+		Vector2 direction = player.transform.position - transform.position;
 		float angle = Mathf.Atan2(direction.y, direction.x) * Mathf.Rad2Deg;
 
 		transform.rotation = Quaternion.AngleAxis(angle - 90, Vector3.forward);
