@@ -98,7 +98,7 @@ public class EnemyScript : MonoBehaviour {
 		Vector2 direction = player.transform.position - transform.position;
 
 		// using a layermask that draws a ray within a certain distance to see if the player is sight.
-		string hitColliderName = Physics2D.Raycast(transform.position, direction, 100, layerMask).transform?.gameObject.tag;
+		string hitColliderTag = Physics2D.Raycast(transform.position, direction, 100, layerMask).transform?.gameObject.tag;
 
 		// drawing the ray for debugging
 		Debug.DrawRay(transform.position, direction, Color.blue);
@@ -107,7 +107,7 @@ public class EnemyScript : MonoBehaviour {
 		// else if, they will not!
 		// NOTE: we do an and conditional check to see if it is the player first and 
 		// that the tag on the name is the player
-		if (other.tag == "Player" && hitColliderName == "Player")
+		if (other.tag == "Player" && hitColliderTag == "Player")
 		{
 			inSight = true;
 		}
