@@ -1,4 +1,4 @@
-// one test a job; one class, as the engine's state is shared
+// one class, as the engine's state is shared
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -6,12 +6,12 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-public class JobTests
+public class LevelTests
 {
 	int loads;
 
 	// a fresh scene, with a next one in the build
-	public JobTests () { SceneManager.SetBuild(("Test", () => loads++), ("Next", () => { })); }
+	public LevelTests () { SceneManager.SetBuild(("Test", () => loads++), ("Next", () => { })); }
 
 	static void Steps (int count) {
 		for (int i = 0; i < count; i++)
