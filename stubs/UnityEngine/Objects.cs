@@ -59,7 +59,10 @@ namespace UnityEngine
 
 		public T GetComponent<T> () => gameObject.GetComponent<T>();
 
-		public T GetComponentInParent<T> () => GetComponent<T>() != null || transform.parent == null ? GetComponent<T>() : transform.parent.GetComponentInParent<T>();
+		public T GetComponentInParent<T> () {
+			T found = GetComponent<T>();
+			return found != null || transform.parent == null ? found : transform.parent.GetComponentInParent<T>();
+		}
 	}
 
 	// world positions only; the parent is for the hierarchy
